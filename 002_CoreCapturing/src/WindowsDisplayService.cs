@@ -1,0 +1,25 @@
+namespace Core.Capturing;
+
+public class WindowsDisplayService : DisplayServiceBase
+{
+    protected override IEnumerable<DisplayInfo> ListDisplays()
+    {
+        var displays = new WinScreenStreamLib.DisplayInfo[10];
+        int count = WinScreenStreamLib.GetActiveDisplays(displays, displays.Length);
+        for (var i = 0; i < count; ++i)
+        {
+            var display = displays[i]!;
+            yield return new DisplayInfo
+            (
+                display.id,
+                display.width,
+                display.height,
+                display.isPrimary,
+                display.left,
+                display.top,
+                DpiX: (int)display.dpiX,
+                DpiY: (int)display.dpiY
+            );
+        }
+    }
+}
