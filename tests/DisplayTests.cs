@@ -1,0 +1,28 @@
+using Avalonia.Headless.XUnit;
+using Core.Settings;
+using GUI;
+using GUI.ViewModels;
+using Xunit;
+
+public class DisplayTests
+{
+    [AvaloniaFact]
+    public void WindowOpensWithBothXScreens()
+    {
+        var window = App.ShowMainWindow();
+        var viewModel = Assert.IsType<MainWindowViewModel>(window.DataContext);
+        Assert.True(window.IsVisible);
+        Assert.Equal([1920, 1280], viewModel.DisplayList.Select(x => x.Width));
+    }
+
+    [AvaloniaFact]
+    public void ChosenDisplayIsKeptAndAMissingOneFallsBack()
+    {
+        var viewModel = (MainWindowViewModel)App.ShowMainWindow().DataContext!;
+        viewModel.Display = viewModel.DisplayList[1];
+        Assert.Equal(1, ((MainWindowViewModel)App.ShowMainWindow().DataContext!).Display!.Id);
+
+        new AppSettings { SelectedDisplayId = 42 }.Save();
+        Assert.Equal(0, ((MainWindowViewModel)App.ShowMainWindow().DataContext!).Display!.Id);
+    }
+}
