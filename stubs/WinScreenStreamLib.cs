@@ -1,5 +1,5 @@
 /*
- * Stand-in for the native Windows screen library: lists the screens of the X server in DISPLAY through libX11.
+ * Stand-in for the native Windows screen library: lists and captures the X screens through libX11.
  */
 using System.Runtime.InteropServices;
 
@@ -13,20 +13,24 @@ public static class WinScreenStreamLib
     }
 
     private const string X11 = "libX11.so.6";
-    [DllImport(X11)] private static extern IntPtr XOpenDisplay(IntPtr name);
-    [DllImport(X11)] private static extern int XScreenCount(IntPtr display);
-    [DllImport(X11)] private static extern int XDefaultScreen(IntPtr display);
-    [DllImport(X11)] private static extern int XDisplayWidth(IntPtr display, int screen);
-    [DllImport(X11)] private static extern int XDisplayHeight(IntPtr display, int screen);
-    [DllImport(X11)] private static extern int XDisplayWidthMM(IntPtr display, int screen);
-    [DllImport(X11)] private static extern int XDisplayHeightMM(IntPtr display, int screen);
+    [DllImport(X11)] private static extern nint XOpenDisplay(nint name);
+    [DllImport(X11)] private static extern int XScreenCount(nint display);
+    [DllImport(X11)] private static extern int XDefaultScreen(nint display);
+    [DllImport(X11)] private static extern int XDisplayWidth(nint display, int screen);
+    [DllImport(X11)] private static extern int XDisplayHeight(nint display, int screen);
+    [DllImport(X11)] private static extern int XDisplayWidthMM(nint display, int screen);
+    [DllImport(X11)] private static extern int XDisplayHeightMM(nint display, int screen);
+    [DllImport(X11)] private static extern nint XRootWindow(nint display, int screen);
+    [DllImport(X11)] private static extern nint XGetImage(nint display, nint drawable, int x, int y, int width, int height, ulong planes, int format);
+    [DllImport(X11)] private static extern int XDestroyImage(nint image);
+    [DllImport(X11)] private static extern bool XQueryPointer(nint display, nint window, out nint root, out nint child, out int rootX, out int rootY, out int x, out int y, out int mask);
 
-    private static readonly IntPtr Display = XOpenDisplay(IntPtr.Zero);
+    private static readonly nint Display = XOpenDisplay(0);
 
     /* Screens stand side by side. */
     public static int GetActiveDisplays(DisplayInfo[] displays, int max)
     {
-        int count = Display == IntPtr.Zero ? 0 : Math.Min(XScreenCount(Display), max), left = 0;
+        int count = Display == 0 ? 0 : Math.Min(XScreenCount(Display), max), left = 0;
         for (var i = 0; i < count; left += displays[i++].width)
         {
             int width = XDisplayWidth(Display, i), height = XDisplayHeight(Display, i);
@@ -38,4 +42,21 @@ public static class WinScreenStreamLib
         }
         return count;
     }
+
+    /* Copies a region of a screen as opaque BGRA; a region outside the screen fails. */
+    public static bool CaptureDisplay(int id, int x, int y, int width, int height, byte[] buffer)
+    {
+        if (x < 0 || y < 0 || x + width > XDisplayWidth(Display, id) || y + height > XDisplayHeight(Display, id))
+            return false;
+        var image = XGetImage(Display, XRootWindow(Display, id), x, y, width, height, ulong.MaxValue, 2);
+        for (var row = 0; row < height; row++)
+            Marshal.Copy(Marshal.ReadIntPtr(image, 16) + row * Marshal.ReadInt32(image, 44), buffer, row * width * 4, width * 4);
+        XDestroyImage(image);
+        for (var alpha = 3; alpha < buffer.Length; alpha += 4)
+            buffer[alpha] = 255;
+        return true;
+    }
+
+    public static bool GetCursorPosition(int id, out int x, out int y) =>
+        XQueryPointer(Display, XRootWindow(Display, id), out _, out _, out x, out y, out _, out _, out _);
 }

@@ -18,11 +18,11 @@ public class DisplayTests
     [AvaloniaFact]
     public void ChosenDisplayIsKeptAndAMissingOneFallsBack()
     {
-        var viewModel = (MainWindowViewModel)App.ShowMainWindow().DataContext!;
+        var viewModel = TestApp.Start();
         viewModel.Display = viewModel.DisplayList[1];
-        Assert.Equal(1, ((MainWindowViewModel)App.ShowMainWindow().DataContext!).Display!.Id);
+        Assert.Equal(1, TestApp.Start().Display!.Id);
 
         new AppSettings { SelectedDisplayId = 42 }.Save();
-        Assert.Equal(0, ((MainWindowViewModel)App.ShowMainWindow().DataContext!).Display!.Id);
+        Assert.Equal(0, TestApp.Start().Display!.Id);
     }
 }

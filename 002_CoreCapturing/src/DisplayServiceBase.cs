@@ -9,6 +9,8 @@ public abstract class DisplayServiceBase : IDisplayService
 {
     private Screens? screens;
     protected abstract IEnumerable<DisplayInfo> ListDisplays();
+    public abstract bool CaptureRegion(DisplayInfo display, int x, int y, int width, int height, byte[] buffer);
+    public abstract (int X, int Y)? GetPointerPosition(DisplayInfo display);
 
     public Screens Screens
     {

@@ -22,4 +22,10 @@ public class WindowsDisplayService : DisplayServiceBase
             );
         }
     }
+
+    public override bool CaptureRegion(DisplayInfo display, int x, int y, int width, int height, byte[] buffer) =>
+        WinScreenStreamLib.CaptureDisplay(display.Id, x, y, width, height, buffer);
+
+    public override (int X, int Y)? GetPointerPosition(DisplayInfo display) =>
+        WinScreenStreamLib.GetCursorPosition(display.Id, out var x, out var y) ? (x, y) : null;
 }
