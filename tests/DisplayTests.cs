@@ -10,9 +10,8 @@ public class DisplayTests
     public void WindowOpensWithBothXScreens()
     {
         var window = App.ShowMainWindow();
-        var viewModel = Assert.IsType<MainWindowViewModel>(window.DataContext);
         Assert.True(window.IsVisible);
-        Assert.Equal([1920, 1280], viewModel.DisplayList.Select(x => x.Width));
+        Assert.Equal([1920, 1280], ((MainWindowViewModel)window.DataContext!).DisplayList.Select(x => x.Width));
     }
 
     [AvaloniaFact]

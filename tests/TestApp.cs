@@ -7,7 +7,6 @@ using Xunit;
 [assembly: AvaloniaTestApplication(typeof(TestApp))]
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/* The program's App, headless, with settings in a temp folder. */
 public static class TestApp
 {
     public static AppBuilder BuildAvaloniaApp()
@@ -18,10 +17,10 @@ public static class TestApp
 
     public static MainWindowViewModel Start() => (MainWindowViewModel)App.ShowMainWindow().DataContext!;
 
-    public static async Task Capture(MainWindowViewModel viewModel, int milliseconds)
+    public static async Task Capture(MainWindowViewModel viewModel)
     {
         var run = viewModel.ExecuteToggleCaptureAsync();
-        await Task.Delay(milliseconds);
+        await Task.Delay(100);
         await viewModel.ExecuteToggleCaptureAsync();
         await run;
     }

@@ -1,6 +1,4 @@
-/*
- * Joins the display service, the settings and the view model, and opens the main window.
- */
+/* Joins the services to the view model and opens the main window. */
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;

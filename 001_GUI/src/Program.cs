@@ -1,6 +1,4 @@
-/*
- * Starts the Avalonia application on the desktop.
- */
+/* Starts the app on the desktop. */
 using Avalonia;
 
 namespace GUI;

@@ -1,6 +1,4 @@
-/*
- * Converts view model values for the main window: a blur radius and a frame rate text.
- */
+/* Blur radius and frame rate text for the main window. */
 using Avalonia.Data.Converters;
 
 namespace Ptnshift.Converters;

@@ -1,6 +1,4 @@
-/*
- * Holds what the main window shows and does: the chosen display, capture, preview, Push and debug output.
- */
+/* What the main window shows and does. */
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
@@ -13,10 +11,12 @@ using Core.Settings;
 
 namespace GUI.ViewModels;
 
-public partial class MainWindowViewModel(IDisplayService displayService, AppSettings settings) : ViewModelBase
+public partial class MainWindowViewModel(DisplayServiceBase displayService, AppSettings settings) : ViewModelBase
 {
     private const int FrameWidth = 960, FrameHeight = 160;
+    private readonly PushDisplay push = new();
     private byte[]? lastFrame;
+    private string? dumpPath;
 
     [ObservableProperty] private bool checkPermissionRequired;
     [ObservableProperty] private Bitmap? captureImage;
@@ -40,11 +40,7 @@ public partial class MainWindowViewModel(IDisplayService displayService, AppSett
         settings.Save();
     }
 
-    public Task ExecuteCheckPermissionAsync()
-    {
-        CheckPermissionRequired = CaptureFrame();
-        return Task.CompletedTask;
-    }
+    public Task ExecuteCheckPermissionAsync() => Task.FromResult(CheckPermissionRequired = CaptureFrame());
 
     public async Task ExecuteToggleCaptureAsync()
     {
@@ -73,6 +69,8 @@ public partial class MainWindowViewModel(IDisplayService displayService, AppSett
             return false;
         }
         lastFrame = frame;
+        if (ConnectionProp)
+            push.SendFrame(frame);
         if (PreviewProp)
             CaptureImage = ToBitmap(frame);
         return true;
@@ -86,13 +84,46 @@ public partial class MainWindowViewModel(IDisplayService displayService, AppSett
         return bitmap;
     }
 
-    public Task ExecuteToggleConnectionAsync() => Task.CompletedTask;
+    public Task ExecuteToggleConnectionAsync()
+    {
+        try
+        {
+            if (ConnectionProp)
+                push.Connect();
+            else
+                push.Disconnect();
+            Status = $"Push display {(ConnectionProp ? "connected" : "disconnected")}";
+        }
+        catch (Exception e)
+        {
+            ConnectionProp = false;
+            Status = $"Push display failed: {e.Message}";
+        }
+        return Task.CompletedTask;
+    }
 
     public void ExecuteInspectLastFrame()
     {
+        if (lastFrame == null)
+        {
+            Status = "No frame captured yet";
+            return;
+        }
+        dumpPath = Path.Combine(Path.GetTempPath(), "last-frame.png");
+        ToBitmap(lastFrame).Save(dumpPath);
+        Status = $"Dumped {FrameWidth}x{FrameHeight} frame to {dumpPath}";
     }
 
     public void ExecuteOpenLastFrameDump()
     {
+        try
+        {
+            Process.Start(new ProcessStartInfo(dumpPath!) { UseShellExecute = true });
+            Status = $"Opened {dumpPath}";
+        }
+        catch
+        {
+            Status = dumpPath == null ? "No frame dump yet" : $"Nothing can open {dumpPath}";
+        }
     }
 }

@@ -9,17 +9,8 @@ public class AppSettings
 
     public int? SelectedDisplayId { get; set; }
 
-    public static AppSettings Load()
-    {
-        try
-        {
-            return JsonSerializer.Deserialize<AppSettings>(File.ReadAllText(FilePath)) ?? new();
-        }
-        catch
-        {
-            return new();
-        }
-    }
+    public static AppSettings Load() =>
+        File.Exists(FilePath) ? JsonSerializer.Deserialize<AppSettings>(File.ReadAllText(FilePath))! : new();
 
     public void Save()
     {
