@@ -1,6 +1,4 @@
-/*
- * Stand-in for the Push's USB display: keeps the last frame in push-display.bgra in the temp folder.
- */
+/* Stand-in for the Push's USB display: keeps the last frame in push-display.bgra in the temp folder. */
 public class PushDisplay
 {
     private FileStream? device;

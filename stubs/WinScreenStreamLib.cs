@@ -15,6 +15,9 @@ public static class WinScreenStreamLib
     private const string X11 = "libX11.so.6";
     [DllImport(X11)] static extern nint XOpenDisplay(nint name);
     [DllImport(X11)] static extern int XScreenCount(nint display);
+    [DllImport(X11)] static extern int XDefaultScreen(nint display);
+    [DllImport(X11)] static extern int XDisplayWidthMM(nint display, int screen);
+    [DllImport(X11)] static extern int XDisplayHeightMM(nint display, int screen);
     [DllImport(X11)] static extern int XDisplayWidth(nint display, int screen);
     [DllImport(X11)] static extern int XDisplayHeight(nint display, int screen);
     [DllImport(X11)] static extern nint XRootWindow(nint display, int screen);
@@ -24,12 +27,18 @@ public static class WinScreenStreamLib
 
     private static readonly nint Display = XOpenDisplay(0);
 
-    /* Screens stand side by side. */
     public static int GetActiveDisplays(DisplayInfo[] displays, int max)
     {
         int count = Math.Min(XScreenCount(Display), max), left = 0;
         for (var i = 0; i < count; left += displays[i++].width)
-            displays[i] = new DisplayInfo { id = i, width = XDisplayWidth(Display, i), height = XDisplayHeight(Display, i), left = left };
+        {
+            int width = XDisplayWidth(Display, i), height = XDisplayHeight(Display, i);
+            displays[i] = new DisplayInfo
+            {
+                id = i, width = width, height = height, left = left, isPrimary = i == XDefaultScreen(Display),
+                dpiX = width * 25.4f / XDisplayWidthMM(Display, i), dpiY = height * 25.4f / XDisplayHeightMM(Display, i)
+            };
+        }
         return count;
     }
 
