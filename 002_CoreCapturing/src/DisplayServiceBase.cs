@@ -22,16 +22,12 @@ public abstract class DisplayServiceBase : IDisplayService
             AvailableDisplays.Clear();
             var displays = from x in ListDisplays()
                 orderby x.Id
-                select x with { IsPrimary = getScreen(x.Id)?.IsPrimary ?? x.IsPrimary };
+                select x with { IsPrimary = getScreen(x)?.IsPrimary ?? x.IsPrimary };
             foreach (var display in displays.ToList())
                 AvailableDisplays.Add(display);
 
-            Screen? getScreen(int displayId, int? threshold = null)
+            Screen? getScreen(DisplayInfo display, int? threshold = null)
             {
-                DisplayInfo? display = GetDisplay(displayId);
-                if (display == null)
-                    return null;
-
                 return screens!.All.FirstOrDefault(screen =>
                     Math.Abs(screen.Bounds.X - display.BoundsX) <= (threshold ?? 1) &&
                     Math.Abs(screen.Bounds.Y - display.BoundsY) <= (threshold ?? 1)
